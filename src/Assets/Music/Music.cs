@@ -1,0 +1,230 @@
+using System;
+using UnityEngine;
+
+public class Music : MonoBehaviour
+{
+	private enum enumMusikState
+	{
+		MUSIK_UPDATE_STATE_IDLE = 0x0,
+		MUSIK_UPDATE_STATE_START = 0x1,
+		MUSIK_UPDATE_STATE_FADE_IN = 0x2,
+		MUSIK_UPDATE_STATE_PLAY = 0x3,
+		MUSIK_UPDATE_STATE_FADE_OUT = 0x4,
+		MUSIK_UPDATE_STATE_FADE_TO_CHANGE = 0x5
+	};
+
+	private struct structMusikState
+	{
+		public Music.enumMusikState en_MusikState;
+		public enumMusikType en_CurentMusikType;
+		public enumMusikType en_NextMusikType;
+		public int iUseNextMusik;
+		public float fMusVolumeParam;
+		public float fMusFadeParam;
+		public float fMusFadeTime;
+		public int iCurentMusikType;
+		public float[] fMusPlayTime;
+		public float fCurentMusPlayTime;
+		
+		public structMusikState(int iArraySize)
+		{
+			this.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_IDLE;
+			this.en_CurentMusikType = enumMusikType.MUSIK_NULL;
+			this.en_NextMusikType = enumMusikType.MUSIK_NULL;
+			this.iUseNextMusik = 0x0;
+			this.fMusVolumeParam = 0.000000f;
+			this.fMusFadeParam = 0.000000f;
+			this.fMusFadeTime = 0.950000f;
+			this.iCurentMusikType = -1;
+			this.fMusPlayTime = (new float[2]);
+			this.fMusPlayTime[0] = 180.000000f;
+			this.fMusPlayTime[1] = 60.000000f;
+			this.fCurentMusPlayTime = this.fMusPlayTime[0];
+		}
+	}
+
+	public static Music instance;
+	public AudioClip[] MusicClip;
+	public AudioSource MusicSource;
+	private Music.structMusikState str_MusikState;
+
+	public Music()
+	{
+		str_MusikState = new Music.structMusikState(0x2);
+	}
+
+	private void Awake()
+	{
+		instance = this;
+		DontDestroyOnLoad(this.gameObject);
+		MusicSource = ((AudioSource)(this.gameObject.AddComponent("AudioSource")));
+	}
+
+	private void Start()
+	{
+		MusicSource.clip = MusicClip[(int)(0x0)];
+		str_MusikState.fMusVolumeParam = Convert.ToSingle(ProFile.str_ProFileData.OPTONS_dMusicVol);
+		SetMusicFadeTime(0.500000f);
+		ChangeMusikVolume(Convert.ToSingle(ProFile.str_ProFileData.OPTONS_dMusicVol));
+		MusicSource.Play();
+		MusicSource.loop = true;
+	}
+
+	private void Update()
+	{
+		switch(this.str_MusikState.en_MusikState)
+		{
+		case Music.enumMusikState.MUSIK_UPDATE_STATE_PLAY:
+		{
+			if(this.str_MusikState.iUseNextMusik == 0x1)
+			{
+				this.str_MusikState.fCurentMusPlayTime -= Time.deltaTime;
+				if(this.str_MusikState.fCurentMusPlayTime < 0.000000f)
+				{
+					if(this.str_MusikState.iCurentMusikType == (int)(0x0))
+					{
+						this.str_MusikState.iCurentMusikType = 0x1;
+					}
+					else
+					{
+						this.str_MusikState.iCurentMusikType = 0x0;
+					}
+					this.str_MusikState.fCurentMusPlayTime = this.str_MusikState.fMusPlayTime[this.str_MusikState.iCurentMusikType];
+					this.str_MusikState.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_TO_CHANGE;
+				}
+			}
+			break;
+		}
+		case Music.enumMusikState.MUSIK_UPDATE_STATE_IDLE:
+		{
+			break;
+		}
+		case Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_IN:
+		{
+			this.str_MusikState.fMusVolumeParam += Time.deltaTime * this.str_MusikState.fMusFadeParam;
+			if(this.str_MusikState.fMusVolumeParam >= ProFile.str_ProFileData.OPTONS_dMusicVol)
+			{
+				this.str_MusikState.fMusVolumeParam = Convert.ToSingle(ProFile.str_ProFileData.OPTONS_dMusicVol);
+				this.str_MusikState.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_PLAY;
+			}
+			ChangeMusikVolume(this.str_MusikState.fMusVolumeParam);
+			break;
+		}
+		case Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_OUT:
+		{
+			this.str_MusikState.fMusVolumeParam -= Time.deltaTime * this.str_MusikState.fMusFadeParam;
+			if(this.str_MusikState.fMusVolumeParam <= 0.000000f)
+			{
+				this.str_MusikState.fMusVolumeParam = 0.000000f;
+				this.str_MusikState.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_IDLE;
+				MusicSource.Stop();
+			}
+			if(MusicSource != null)
+			{
+				ChangeMusikVolume(this.str_MusikState.fMusVolumeParam);
+			}
+			break;
+		}
+		case Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_TO_CHANGE:
+		{
+			this.str_MusikState.fMusVolumeParam -= Time.deltaTime * this.str_MusikState.fMusFadeParam;
+			if(this.str_MusikState.fMusVolumeParam <= 0.000000f)
+			{
+				this.str_MusikState.fMusVolumeParam = 0.000000f;
+				MusicSource.Stop();
+			}
+			ChangeMusikVolume(this.str_MusikState.fMusVolumeParam);
+			if(this.str_MusikState.fMusVolumeParam == 0.000000f)
+			{
+				RelodMusic();
+				this.str_MusikState.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_IN;
+			}
+			break;
+		}
+		default:
+		{
+			break;
+		}
+		}
+	}
+
+	public int PlayMusic(enumMusikType en_MusikFerstType, enumMusikType en_MusikNextType)
+	{
+		if(en_MusikFerstType == enumMusikType.MUSIK_NULL)
+		{
+			if(MusicSource != null)
+			{
+				str_MusikState.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_OUT;
+				SetMusicFadeTime(0.900000f);
+			}
+			return 0x1;
+		}
+		else
+		{
+			if(MusicSource.isPlaying == false)
+			{
+				this.str_MusikState.en_CurentMusikType = en_MusikFerstType;
+				MusicSource.clip = MusicClip[(int)(this.str_MusikState.en_CurentMusikType)];
+				ChangeMusikVolume(0.000000f);
+				MusicSource.Play();
+				SetMusicFadeTime(0.950000f);
+				str_MusikState.fMusVolumeParam = 0.000000f;
+				str_MusikState.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_IN;
+			}
+			else
+			{
+				this.str_MusikState.en_NextMusikType = en_MusikFerstType;
+				str_MusikState.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_TO_CHANGE;
+				str_MusikState.fMusVolumeParam = Convert.ToSingle(ProFile.str_ProFileData.OPTONS_dMusicVol);
+				SetMusicFadeTime(0.500000f);
+			}
+			if(en_MusikNextType != enumMusikType.MUSIK_NULL)
+			{
+				str_MusikState.iUseNextMusik = 0x1;
+				str_MusikState.en_NextMusikType = en_MusikNextType;
+				str_MusikState.fMusPlayTime[0] = 180.000000f;
+				str_MusikState.fMusPlayTime[1] = 60.000000f;
+				str_MusikState.iCurentMusikType = 0x0;
+				str_MusikState.fCurentMusPlayTime = str_MusikState.fMusPlayTime[0];
+				SetMusicFadeTime(3.950000f);
+			}
+			else
+			{
+				str_MusikState.iUseNextMusik = 0x0;
+			}
+			return 0x1;
+		}
+	}
+
+	private void SetMusicFadeTime(float fCurentFadeTime)
+	{
+		str_MusikState.fMusFadeTime = fCurentFadeTime;
+		str_MusikState.fMusFadeParam = Convert.ToSingle(ProFile.str_ProFileData.OPTONS_dMusicVol) / str_MusikState.fMusFadeTime;
+	}
+
+	public void ChangeMusikVolume(float fCurentVolume)
+	{
+		MusicSource.volume = fCurentVolume;
+	}
+
+	private void MusicPause()
+	{
+		MusicSource.Pause();
+	}
+
+	private void MusicRun()
+	{
+		MusicSource.Play();
+	}
+
+	private void RelodMusic()
+	{
+		MusicSource.Stop();
+		MusicSource.clip = MusicClip[(int)(this.str_MusikState.en_NextMusikType)];
+		enumMusikType en_TempType = this.str_MusikState.en_NextMusikType;
+		this.str_MusikState.en_NextMusikType = this.str_MusikState.en_CurentMusikType;
+		this.str_MusikState.en_CurentMusikType = en_TempType;
+		ChangeMusikVolume(0.000000f);
+		MusicSource.Play();
+	}
+}

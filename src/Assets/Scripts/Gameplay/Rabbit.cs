@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public enum enumRabbitState
+{
+	STATE_WAITING = 0x0,
+	STATE_PREPARE_SHOOTING = 0x1,
+	STATE_SHOOTING = 0x2,
+	STATE_END_SHOOTING = 0x3,
+	STATE_FAINT = 0x4,
+	STATE_HIT = 0x5,
+	STATE_DEATH = 0x6,
+	STATE_JOY = 0x7
+};

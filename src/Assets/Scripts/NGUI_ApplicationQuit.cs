@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class NGUI_ApplicationQuit : MonoBehaviour {
+
+	void OnClick(){
+		
+		Application.Quit();
+	}
+}
