@@ -80,7 +80,7 @@ public class EnvironManager : MonoBehaviour
                     GameParameter.instace.isPlaying = false;
                     fEventTimeDelay = 0f;
                     GameParameter.instace.iGameFail = 1;
-                    if(GameParameter.instace.en_GameMode == enumGameMode.GAME_MODE_PROFILE)
+                    if(GameParameter.instace.en_GameMode == enumGameMode.GAME_MODE_NORMAL)
                         ProFile.str_PlayerData.iGameFail = GameParameter.instace.iGameFail;
                     if (GameParameter.instace.en_GameMode == enumGameMode.GAME_MODE_PUMPKIN)
                     {
@@ -188,6 +188,15 @@ public class EnvironManager : MonoBehaviour
                 if (fShotTimeWave01 < 0.3f)
                 {
                     fShotTimeWave01 += 0.3f;
+                }
+            }
+
+            if (Input.GetMouseButtonDown(0))
+            {
+                RaycastHit hit;
+                if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit))
+                {
+                    HitInObject(hit.collider.gameObject);
                 }
             }
         }
@@ -421,7 +430,7 @@ public class EnvironManager : MonoBehaviour
         //----------- proving free rabbits--------
         for (iRabbitLoop = 0; iRabbitLoop < iNumRabbitPosition; iRabbitLoop++)
         {
-            if (m_CrazyRabbit[iRabbitLoop].GetComponent<Rabbit_Cell>().en_RabbitState == Rabbit_Cell.enumRabbitState.RABBIT_STATE_IDLE)
+            if (m_CrazyRabbit[iRabbitLoop].GetComponent<Rabbit_Cell>().en_RabbitState == enumRabbitState.STATE_WAITING)
             {
                 iNumFreeRabbitPosition++;
             }
@@ -432,7 +441,7 @@ public class EnvironManager : MonoBehaviour
             iCurentFreeRand = UnityEngine.Random.Range(0, iNumFreeRabbitPosition);
             for (iRabbitLoop = 0; iRabbitLoop < iNumRabbitPosition; iRabbitLoop++)
             {
-                if (m_CrazyRabbit[iRabbitLoop].GetComponent<Rabbit_Cell>().en_RabbitState == Rabbit_Cell.enumRabbitState.RABBIT_STATE_IDLE)
+                if (m_CrazyRabbit[iRabbitLoop].GetComponent<Rabbit_Cell>().en_RabbitState == enumRabbitState.STATE_WAITING)
                 {
                     if (iCurentFreeRand == iCurentFreeLoop)
                     {
@@ -456,7 +465,7 @@ public class EnvironManager : MonoBehaviour
         //----------- proving free rabbits--------
         for (iRabbitLoop = 0; iRabbitLoop < iNumRabbitPosition; iRabbitLoop++)
         {
-            if (m_CrazyRabbit[iRabbitLoop].GetComponent<Rabbit_Cell>().en_RabbitState == Rabbit_Cell.enumRabbitState.RABBIT_STATE_IDLE)
+            if (m_CrazyRabbit[iRabbitLoop].GetComponent<Rabbit_Cell>().en_RabbitState == enumRabbitState.STATE_WAITING)
             {
                 iCurendRand = UnityEngine.Random.Range(0, 2);
                 if (iCurendRand == 1)
@@ -469,6 +478,37 @@ public class EnvironManager : MonoBehaviour
 
     void HitInObject(GameObject curentGameObject)
     {
-        
+        if (curentGameObject.GetComponent<Rabbit_Cell>() != null)
+        {
+            curentGameObject.GetComponent<Rabbit_Cell>().HitToRabit(curentGameObject.transform.position);
+        }
+
+        if (curentGameObject.GetComponent<HidingObstacle>() != null)
+        {
+            curentGameObject.GetComponent<HidingObstacle>().HitObstacle(1, curentGameObject.transform.position);
+        }
+
+        Bullet curentBullet = curentGameObject.GetComponent<Bullet>();
+        if (curentBullet != null)
+        {
+            curentBullet.HitBullet();
+            if (GameParameter.instace.en_GameMode == enumGameMode.GAME_MODE_PUMPKIN)
+            {
+                GameParameter.instace.iNeutralizePumpkin++;
+                GameParameter.instace.iUpdateHut = 1;
+            }
+
+            enumSoundType curentSoundHit = enumSoundType.SOUND_HIT_TO_PUMPKIN_01;
+            if (curentBullet.en_BulletType == enumBulletType.BULLET_TYPE_WATERMELON)
+            {
+                curentSoundHit = enumSoundType.SOUND_HIT_TO_WATERMELON_01;
+            }
+            if (curentBullet.en_BulletType == enumBulletType.BULLET_TYPE_APPLE)
+            {
+                curentSoundHit = enumSoundType.SOUND_HIT_TO_APPLE_01;
+            }
+            curentSoundHit += UnityEngine.Random.Range(0, 2);
+            SoundManager.instance.PlaySound(curentSoundHit);
+        }
     }
 }

@@ -14,6 +14,10 @@ public class NGUI_Character_Selector : MonoBehaviour {
 			{
 				m_ChangeLevel.ChangeLevel(iDirect);
 			}
+		else if(iSelectOrBuy == 2)
+			{
+				m_ChangeLevel.BuyLevel();
+			}
 		else
 			{
 				m_ChangeLevel.SelectLevel();
