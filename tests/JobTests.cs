@@ -200,7 +200,9 @@ public class JobTests
         Assert.True(Game.WaitUntil(() => Game.Param.iLifePoint < 1, 30f));
         Engine.Step(GameScene.FrameTime);
         Assert.False(Game.Param.isPlaying);
-        GameScene.Wait(2.1f);
+        GameScene.Wait(1.9f);
+        Assert.False(Game.Shown("PanelResults"));
+        GameScene.Wait(0.2f);
 
         Assert.True(Game.Shown("PanelResults") && GameScene.Get<UILabel>("PanelResultsOk").enabled);
         Assert.Equal(1, ProFile.str_PlayerData.iGameFail);

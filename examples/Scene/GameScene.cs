@@ -26,7 +26,6 @@ public static class GameScene
     public static void Load()
     {
         Engine.Reset();
-        Time.timeScale = 1f;
         GameObject root = Build();
         root.SetActive(true);
         Engine.Step(FrameTime);
@@ -180,7 +179,6 @@ public static class GameScene
         toMenu.CloseMenuPanel_02 = bar;
         toMenu.OpenMenuPanel_01 = menu;
         toMenu.m_AdMob_Banner = banner;
-        OpenButton("ButtonPauseOptions", pause, options, pause, enumOpenPanel.PANEL_SELECT_OPTIONS, 2);
 
         Results(results, "ButtonResultPlay", bar, menu, banner);
         Results(pumpkinResults, "ButtonPumpkinOk", bar, menu, banner);
@@ -221,6 +219,7 @@ public static class GameScene
         Selector("ButtonBuyLevel", levels, changeLevel, 0, 2);
         changeLevel.BottomSelectLevel.AddComponent<NGUI_Character_Selector>().m_ChangeLevel = changeLevel;
         changeLevel.BottomSelectLevel.GetComponent<NGUI_Character_Selector>().iSelectOrBuy = 1;
+        OpenButton("ButtonLevelsMarket", levels, market, levels, enumOpenPanel.PANEL_SELECT_MARKET, 2);
         Make("ButtonLevelsClose", levels).AddComponent<NGUI_ClosePanel>().ClosePanel = levels;
 
         options.AddComponent<SetMenuSoundVolume>();
