@@ -55,8 +55,6 @@ namespace UnityEngine
             Engine.s_Objects.Add(this);
         }
 
-        public GameObject() : this("New Game Object") { }
-
         public Transform transform { get; private set; }
         public bool activeSelf { get { return m_Active; } }
         public bool activeInHierarchy
@@ -191,16 +189,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return gameObject.GetComponentsInChildren<T>();
-        }
-
-        public void SendMessage(string methodName, object value = null)
-        {
-            gameObject.SendMessage(methodName, value);
         }
 
         internal virtual Component Copy()

@@ -73,7 +73,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
     }
 
     public static class Physics
@@ -111,7 +110,6 @@ namespace UnityEngine
                 {
                     nearest = distance;
                     hitInfo.collider = sphere;
-                    hitInfo.distance = distance;
                     hitInfo.point = ray.origin + ray.direction * distance;
                 }
             }
