@@ -201,7 +201,6 @@ public static class GameScene
         changeLevel.LLevelName = Label("LabelLevelName", levels);
         changeLevel.LLevelDescr = Label("LabelLevelDescr", levels);
         changeLevel.LLevelLock = Label("LabelLevelLock", levels, "Locked");
-        changeLevel.BottomSelectLevel = Make("ButtonSelectLevel", levels);
         string[] levelNames = { "Garden", "Forest", "River", "Hills" };
         changeLevel.m_NGUI_Levelslist = new NGUI_Levelslist[levelNames.Length];
         for (int i = 0; i < levelNames.Length; i++)
@@ -217,8 +216,7 @@ public static class GameScene
         Selector("ButtonLevelBack", levels, changeLevel, -1, 0);
         Selector("ButtonLevelForward", levels, changeLevel, 1, 0);
         Selector("ButtonBuyLevel", levels, changeLevel, 0, 2);
-        changeLevel.BottomSelectLevel.AddComponent<NGUI_Character_Selector>().m_ChangeLevel = changeLevel;
-        changeLevel.BottomSelectLevel.GetComponent<NGUI_Character_Selector>().iSelectOrBuy = 1;
+        changeLevel.BottomSelectLevel = Selector("ButtonSelectLevel", levels, changeLevel, 0, 1);
         OpenButton("ButtonLevelsMarket", levels, market, levels, enumOpenPanel.PANEL_SELECT_MARKET, 2);
         Make("ButtonLevelsClose", levels).AddComponent<NGUI_ClosePanel>().ClosePanel = levels;
 
@@ -395,11 +393,12 @@ public static class GameScene
         button.en_ChangeAddOption = option;
     }
 
-    static void Selector(string name, GameObject parent, NGUI_ChangeLevel changeLevel, int direct, int selectOrBuy)
+    static GameObject Selector(string name, GameObject parent, NGUI_ChangeLevel changeLevel, int direct, int selectOrBuy)
     {
         NGUI_Character_Selector button = Make(name, parent).AddComponent<NGUI_Character_Selector>();
         button.m_ChangeLevel = changeLevel;
         button.iDirect = direct;
         button.iSelectOrBuy = selectOrBuy;
+        return button.gameObject;
     }
 }
