@@ -17,7 +17,7 @@ public class JobTests
         Assert.True(Music.instance.MusicSource.isPlaying);
         Assert.Equal("MUSIK_MENU", Music.instance.MusicSource.clip.name);
         Assert.Equal("0", Game.Label("LabelTopScores"));
-        Assert.Equal("3", Game.Label("LabelMarketLife"));
+        Assert.Equal("3", Game.Label("LabelMarketKeys"));
         Assert.Equal("Garden", Game.Label("LabelLevelName"));
         Assert.Equal(0.3f, GameScene.Get<UISlider>("SliderMusic").value, 3);
         Assert.True(Game.Shown("PanelMainMenu"));
@@ -287,7 +287,7 @@ public class JobTests
         Assert.Equal(1, ProFile.str_PlayerData.iDifficult);
         Assert.Equal(70, ProFile.str_PlayerData.iCoins);
         Assert.Equal("70", Game.Label("LabelMarketCoins"));
-        Assert.Equal("4", Game.Label("LabelMarketLife"));
+        Assert.Equal("3", Game.Label("LabelMarketKeys"));
         Assert.Equal(2f / 6f, GameScene.Get<UISlider>("SliderBoost").value, 4);
 
         GameScene.Click("ButtonBuyLife");
@@ -307,19 +307,23 @@ public class JobTests
         Assert.False(Game.Shown("ButtonSelectLevel"));
 
         GameScene.Click("ButtonBuyLevel");
+        Engine.Step(GameScene.FrameTime);
+        Assert.False(GameScene.Get<UILabel>("LabelLevelLock").enabled);
         Assert.Equal(10, ProFile.str_PlayerData.iCoins);
         Assert.Equal("10", Game.Pref("Ad_iCoins"));
 
+        Game.Restart();
+        Assert.Equal("Land_1(Clone)", EnvironManager.instace.m_CurentLandLevel.name);
+        GameScene.Click("ButtonLevels");
+        Assert.Equal("Forest", Game.Label("LabelLevelName"));
+        Assert.False(GameScene.Get<UILabel>("LabelLevelLock").enabled);
         GameScene.Click("ButtonLevelBack");
-        GameScene.Click("ButtonLevelBack");
-        Assert.Equal("Hills", Game.Label("LabelLevelName"));
         Assert.True(Game.Shown("ButtonSelectLevel"));
         GameScene.Click("ButtonSelectLevel");
         Engine.Step(GameScene.FrameTime);
 
-        Assert.Equal("Land_3(Clone)", EnvironManager.instace.m_CurentLandLevel.name);
-        Assert.Equal("3", Game.Pref("Ad_CurLevel"));
-        Assert.Equal(3, Game.Rabbits.Length);
+        Assert.Equal("Land_0(Clone)", EnvironManager.instace.m_CurentLandLevel.name);
+        Assert.Equal("0", Game.Pref("Ad_CurLevel"));
     }
 
     [Fact]

@@ -219,12 +219,15 @@ public class MenuResultsRules
     public void OnlyMoreThan24RabbitsUnlockTheNextLevel()
     {
         Game.Load();
+        GameScene.Click("ButtonLevels");
         Results(24, 0);
         Assert.Equal(0, ProFile.str_PlayerData.iUnlockLevel_01);
 
         Results(25, 0);
         Assert.Equal(1, ProFile.str_PlayerData.iUnlockLevel_01);
         Assert.Equal(0, ProFile.str_PlayerData.iUnlockLevel_02);
+        GameScene.Click("ButtonLevelForward");
+        Assert.False(GameScene.Get<UILabel>("LabelLevelLock").enabled);
     }
 
     [Fact]
@@ -301,7 +304,7 @@ public class MarketAndLevelRules
     }
 
     [Fact]
-    public void BrowsingForwardWrapsAndTheCurrentLevelOffersNoSelect()
+    public void BrowsingForwardWrapsAndALockedOrTheCurrentLevelOffersNoSelect()
     {
         Game.Load();
         GameScene.Click("ButtonLevels");
@@ -310,7 +313,8 @@ public class MarketAndLevelRules
         for (int i = 0; i < 3; i++)
             GameScene.Click("ButtonLevelForward");
         Assert.Equal("Hills", Game.Label("LabelLevelName"));
-        Assert.True(Game.Shown("ButtonSelectLevel"));
+        Assert.True(GameScene.Get<UILabel>("LabelLevelLock").enabled);
+        Assert.False(Game.Shown("ButtonSelectLevel"));
         GameScene.Click("ButtonLevelForward");
 
         Assert.Equal("Garden", Game.Label("LabelLevelName"));

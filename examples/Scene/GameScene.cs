@@ -185,7 +185,7 @@ public static class GameScene
 
         NGUI_Market marketManager = market.AddComponent<NGUI_Market>();
         marketManager.CoinLabel = Label("LabelMarketCoins", market);
-        marketManager.KeyLabel = Label("LabelMarketLife", market);
+        marketManager.KeyLabel = Label("LabelMarketKeys", market);
         NGUI_MarketBotton buyLife = Make("ButtonBuyLife", market).AddComponent<NGUI_MarketBotton>();
         buyLife.en_BuyChange = NGUI_MarketBotton.enumBuyChange.BUY_ONE_LIFE_POINT;
         buyLife.iItemsCost = 10;

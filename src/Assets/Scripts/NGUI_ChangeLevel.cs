@@ -74,7 +74,7 @@ public class NGUI_ChangeLevel : MonoBehaviour {
 		
 		if(iUpdateHud == 1)
 			{
-				
+				SetNextLevel();
 				
 				
 				iUpdateHud = 0;
@@ -110,6 +110,7 @@ public class NGUI_ChangeLevel : MonoBehaviour {
 	
 	private void SetNextLevel()
 		{
+			CheckEnableLevel();
 			for(int i = 0; i< iNumLevels; i++)
 				{
 					m_NGUI_Levelslist[i].NGUI_LevelSprite.enabled = false;					
@@ -152,6 +153,19 @@ public class NGUI_ChangeLevel : MonoBehaviour {
 					ProFile.str_PlayerData.iCoins-= m_NGUI_Levelslist[iCurentLevels].iLevelCost;
 				
 					iEnableLevels[iCurentLevels]=1;
+				
+					if(iCurentLevels == 1)
+						{
+							ProFile.str_PlayerData.iUnlockLevel_01 = 1;
+						}
+					if(iCurentLevels == 2)
+						{
+							ProFile.str_PlayerData.iUnlockLevel_02 = 1;
+						}
+					if(iCurentLevels == 3)
+						{
+							ProFile.str_PlayerData.iUnlockLevel_03 = 1;
+						}
 				
 					ProFile.str_PlayerData.iCurentLevel = iCurentLevels;
 					
@@ -200,7 +214,6 @@ public class NGUI_ChangeLevel : MonoBehaviour {
 			
 			
 			
-			iEnableLevels[3] = 1;
 		
 		}
 	

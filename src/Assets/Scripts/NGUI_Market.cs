@@ -24,7 +24,7 @@ public class NGUI_Market : MonoBehaviour {
 			
 				CoinLabel.text = ProFile.str_PlayerData.iCoins.ToString();
 				
-				KeyLabel.text = GameParameter.instace.iLifePoint.ToString();
+				KeyLabel.text = ProFile.str_PlayerData.iKeyRedemption.ToString();
 				
 			}
 		
