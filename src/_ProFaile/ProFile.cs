@@ -103,11 +103,11 @@ public static class ProFile
 		}
 		if(iCurenSaveSistem == 1)
 		{
-			PleyrPref_LoadProFile();
+			PlayerPrefs_LoadProFile();
 		}
 	}
 	
-	public static void PleyrPref_LoadProFile()
+	public static void PlayerPrefs_LoadProFile()
 	{
 		if(PlayerPrefs.HasKey("MoonShineRabbit_Ver"))
 		{
@@ -188,7 +188,7 @@ public static class ProFile
 		LoadCurentPlayer();
 	}
 	
-	public static void PleyrPref_SaveProFile()
+	public static void PlayerPrefs_SaveProFile()
 	{
 		PlayerPrefs.SetInt("Ad_iUse", str_ProFileData.iUseCurentProfile);
 		PlayerPrefs.SetInt("Ad_iCurentPlayer", str_ProFileData.iCurentPlayer);
@@ -350,7 +350,7 @@ public static class ProFile
 		}
 		if(iCurenSaveSistem == 1)
 		{
-			PleyrPref_SaveProFile();
+			PlayerPrefs_SaveProFile();
 		}
 		
 	}
