@@ -218,7 +218,7 @@ public class EnvironManager : MonoBehaviour
             GameParameter.instace.iCurentLevel = 0;
         }
 
-        m_CurentLandLevel = (GameObject)Instantiate(m_LandLevelPrefabs[GameParameter.instace.iCurentLevel], new Vector3(0f, 0f, 0f), Quaternion.identity);
+        m_CurentLandLevel = (GameObject)Instantiate(m_LandLevelPrefabs[GameParameter.instace.iCurentLevel], Vector3.zero, Quaternion.identity);
 
         if (m_CurentLandLevel != null)
         {
@@ -300,7 +300,7 @@ public class EnvironManager : MonoBehaviour
             iThirdRabbitCount = iNumFreeRabbitPosition;
         }
 
-        int iSecondRabbitCount = ((int)(iNumFreeRabbitPosition *0.5f));
+        int iSecondRabbitCount = (int)(iNumFreeRabbitPosition *0.5f);
 
 
         GameParameter.instace.iNumRabbitOnTheLevel = iNumRabbitPosition;
@@ -342,7 +342,7 @@ public class EnvironManager : MonoBehaviour
 
         int iCurentFreeRabbit = iEndLoop;
 
-        fCurentPlayTimeSpeed = 0.15f / ((float)iNumRabbitPosition);
+        fCurentPlayTimeSpeed = 0.15f / iNumRabbitPosition;
 
         if (GameParameter.instace.en_GameMode == enumGameMode.GAME_MODE_PUMPKIN)
         {

@@ -79,17 +79,6 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        public Component AddComponent(string className)
-        {
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type type = assembly.GetType(className) ?? assembly.GetType("UnityEngine." + className);
-                if (type != null)
-                    return AddComponent(type);
-            }
-            return null;
-        }
-
         public Component AddComponent(Type type)
         {
             Component component = (Component)Activator.CreateInstance(type);

@@ -57,12 +57,12 @@ public class Music : MonoBehaviour
 	{
 		instance = this;
 		DontDestroyOnLoad(this.gameObject);
-		MusicSource = ((AudioSource)(this.gameObject.AddComponent("AudioSource")));
+		MusicSource = this.gameObject.AddComponent<AudioSource>();
 	}
 
 	private void Start()
 	{
-		MusicSource.clip = MusicClip[(int)(0x0)];
+		MusicSource.clip = MusicClip[(int)enumMusikType.MUSIK_MENU];
 		str_MusikState.fMusVolumeParam = Convert.ToSingle(ProFile.str_ProFileData.OPTONS_dMusicVol);
 		SetMusicFadeTime(0.500000f);
 		ChangeMusikVolume(Convert.ToSingle(ProFile.str_ProFileData.OPTONS_dMusicVol));
@@ -81,7 +81,7 @@ public class Music : MonoBehaviour
 				this.str_MusikState.fCurentMusPlayTime -= Time.deltaTime;
 				if(this.str_MusikState.fCurentMusPlayTime < 0.000000f)
 				{
-					if(this.str_MusikState.iCurentMusikType == (int)(0x0))
+					if(this.str_MusikState.iCurentMusikType == 0x0)
 					{
 						this.str_MusikState.iCurentMusikType = 0x1;
 					}
