@@ -15,7 +15,7 @@ public class Music : MonoBehaviour
 
 	private struct structMusikState
 	{
-		public Music.enumMusikState en_MusikState;
+		public enumMusikState en_MusikState;
 		public enumMusikType en_CurentMusikType;
 		public enumMusikType en_NextMusikType;
 		public int iUseNextMusik;
@@ -28,17 +28,17 @@ public class Music : MonoBehaviour
 		
 		public structMusikState(int iArraySize)
 		{
-			this.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_IDLE;
+			this.en_MusikState = enumMusikState.MUSIK_UPDATE_STATE_IDLE;
 			this.en_CurentMusikType = enumMusikType.MUSIK_NULL;
 			this.en_NextMusikType = enumMusikType.MUSIK_NULL;
-			this.iUseNextMusik = 0x0;
-			this.fMusVolumeParam = 0.000000f;
-			this.fMusFadeParam = 0.000000f;
-			this.fMusFadeTime = 0.950000f;
+			this.iUseNextMusik = 0;
+			this.fMusVolumeParam = 0f;
+			this.fMusFadeParam = 0f;
+			this.fMusFadeTime = 0.95f;
 			this.iCurentMusikType = -1;
 			this.fMusPlayTime = (new float[2]);
-			this.fMusPlayTime[0] = 180.000000f;
-			this.fMusPlayTime[1] = 60.000000f;
+			this.fMusPlayTime[0] = 180f;
+			this.fMusPlayTime[1] = 60f;
 			this.fCurentMusPlayTime = this.fMusPlayTime[0];
 		}
 	}
@@ -46,11 +46,11 @@ public class Music : MonoBehaviour
 	public static Music instance;
 	public AudioClip[] MusicClip;
 	public AudioSource MusicSource;
-	private Music.structMusikState str_MusikState;
+	private structMusikState str_MusikState;
 
 	public Music()
 	{
-		str_MusikState = new Music.structMusikState(0x2);
+		str_MusikState = new structMusikState(2);
 	}
 
 	private void Awake()
@@ -64,7 +64,7 @@ public class Music : MonoBehaviour
 	{
 		MusicSource.clip = MusicClip[(int)enumMusikType.MUSIK_MENU];
 		str_MusikState.fMusVolumeParam = Convert.ToSingle(ProFile.str_ProFileData.OPTONS_dMusicVol);
-		SetMusicFadeTime(0.500000f);
+		SetMusicFadeTime(0.5f);
 		ChangeMusikVolume(Convert.ToSingle(ProFile.str_ProFileData.OPTONS_dMusicVol));
 		MusicSource.Play();
 		MusicSource.loop = true;
@@ -74,49 +74,49 @@ public class Music : MonoBehaviour
 	{
 		switch(this.str_MusikState.en_MusikState)
 		{
-		case Music.enumMusikState.MUSIK_UPDATE_STATE_PLAY:
+		case enumMusikState.MUSIK_UPDATE_STATE_PLAY:
 		{
-			if(this.str_MusikState.iUseNextMusik == 0x1)
+			if(this.str_MusikState.iUseNextMusik == 1)
 			{
 				this.str_MusikState.fCurentMusPlayTime -= Time.deltaTime;
-				if(this.str_MusikState.fCurentMusPlayTime < 0.000000f)
+				if(this.str_MusikState.fCurentMusPlayTime < 0f)
 				{
-					if(this.str_MusikState.iCurentMusikType == 0x0)
+					if(this.str_MusikState.iCurentMusikType == 0)
 					{
-						this.str_MusikState.iCurentMusikType = 0x1;
+						this.str_MusikState.iCurentMusikType = 1;
 					}
 					else
 					{
-						this.str_MusikState.iCurentMusikType = 0x0;
+						this.str_MusikState.iCurentMusikType = 0;
 					}
 					this.str_MusikState.fCurentMusPlayTime = this.str_MusikState.fMusPlayTime[this.str_MusikState.iCurentMusikType];
-					this.str_MusikState.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_TO_CHANGE;
+					this.str_MusikState.en_MusikState = enumMusikState.MUSIK_UPDATE_STATE_FADE_TO_CHANGE;
 				}
 			}
 			break;
 		}
-		case Music.enumMusikState.MUSIK_UPDATE_STATE_IDLE:
+		case enumMusikState.MUSIK_UPDATE_STATE_IDLE:
 		{
 			break;
 		}
-		case Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_IN:
+		case enumMusikState.MUSIK_UPDATE_STATE_FADE_IN:
 		{
 			this.str_MusikState.fMusVolumeParam += Time.deltaTime * this.str_MusikState.fMusFadeParam;
 			if(this.str_MusikState.fMusVolumeParam >= ProFile.str_ProFileData.OPTONS_dMusicVol)
 			{
 				this.str_MusikState.fMusVolumeParam = Convert.ToSingle(ProFile.str_ProFileData.OPTONS_dMusicVol);
-				this.str_MusikState.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_PLAY;
+				this.str_MusikState.en_MusikState = enumMusikState.MUSIK_UPDATE_STATE_PLAY;
 			}
 			ChangeMusikVolume(this.str_MusikState.fMusVolumeParam);
 			break;
 		}
-		case Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_OUT:
+		case enumMusikState.MUSIK_UPDATE_STATE_FADE_OUT:
 		{
 			this.str_MusikState.fMusVolumeParam -= Time.deltaTime * this.str_MusikState.fMusFadeParam;
-			if(this.str_MusikState.fMusVolumeParam <= 0.000000f)
+			if(this.str_MusikState.fMusVolumeParam <= 0f)
 			{
-				this.str_MusikState.fMusVolumeParam = 0.000000f;
-				this.str_MusikState.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_IDLE;
+				this.str_MusikState.fMusVolumeParam = 0f;
+				this.str_MusikState.en_MusikState = enumMusikState.MUSIK_UPDATE_STATE_IDLE;
 				MusicSource.Stop();
 			}
 			if(MusicSource != null)
@@ -125,19 +125,19 @@ public class Music : MonoBehaviour
 			}
 			break;
 		}
-		case Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_TO_CHANGE:
+		case enumMusikState.MUSIK_UPDATE_STATE_FADE_TO_CHANGE:
 		{
 			this.str_MusikState.fMusVolumeParam -= Time.deltaTime * this.str_MusikState.fMusFadeParam;
-			if(this.str_MusikState.fMusVolumeParam <= 0.000000f)
+			if(this.str_MusikState.fMusVolumeParam <= 0f)
 			{
-				this.str_MusikState.fMusVolumeParam = 0.000000f;
+				this.str_MusikState.fMusVolumeParam = 0f;
 				MusicSource.Stop();
 			}
 			ChangeMusikVolume(this.str_MusikState.fMusVolumeParam);
-			if(this.str_MusikState.fMusVolumeParam == 0.000000f)
+			if(this.str_MusikState.fMusVolumeParam == 0f)
 			{
 				RelodMusic();
-				this.str_MusikState.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_IN;
+				this.str_MusikState.en_MusikState = enumMusikState.MUSIK_UPDATE_STATE_FADE_IN;
 			}
 			break;
 		}
@@ -154,10 +154,10 @@ public class Music : MonoBehaviour
 		{
 			if(MusicSource != null)
 			{
-				str_MusikState.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_OUT;
-				SetMusicFadeTime(0.900000f);
+				str_MusikState.en_MusikState = enumMusikState.MUSIK_UPDATE_STATE_FADE_OUT;
+				SetMusicFadeTime(0.9f);
 			}
-			return 0x1;
+			return 1;
 		}
 		else
 		{
@@ -165,34 +165,34 @@ public class Music : MonoBehaviour
 			{
 				this.str_MusikState.en_CurentMusikType = en_MusikFerstType;
 				MusicSource.clip = MusicClip[(int)(this.str_MusikState.en_CurentMusikType)];
-				ChangeMusikVolume(0.000000f);
+				ChangeMusikVolume(0f);
 				MusicSource.Play();
-				SetMusicFadeTime(0.950000f);
-				str_MusikState.fMusVolumeParam = 0.000000f;
-				str_MusikState.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_IN;
+				SetMusicFadeTime(0.95f);
+				str_MusikState.fMusVolumeParam = 0f;
+				str_MusikState.en_MusikState = enumMusikState.MUSIK_UPDATE_STATE_FADE_IN;
 			}
 			else
 			{
 				this.str_MusikState.en_NextMusikType = en_MusikFerstType;
-				str_MusikState.en_MusikState = Music.enumMusikState.MUSIK_UPDATE_STATE_FADE_TO_CHANGE;
+				str_MusikState.en_MusikState = enumMusikState.MUSIK_UPDATE_STATE_FADE_TO_CHANGE;
 				str_MusikState.fMusVolumeParam = Convert.ToSingle(ProFile.str_ProFileData.OPTONS_dMusicVol);
-				SetMusicFadeTime(0.500000f);
+				SetMusicFadeTime(0.5f);
 			}
 			if(en_MusikNextType != enumMusikType.MUSIK_NULL)
 			{
-				str_MusikState.iUseNextMusik = 0x1;
+				str_MusikState.iUseNextMusik = 1;
 				str_MusikState.en_NextMusikType = en_MusikNextType;
-				str_MusikState.fMusPlayTime[0] = 180.000000f;
-				str_MusikState.fMusPlayTime[1] = 60.000000f;
-				str_MusikState.iCurentMusikType = 0x0;
+				str_MusikState.fMusPlayTime[0] = 180f;
+				str_MusikState.fMusPlayTime[1] = 60f;
+				str_MusikState.iCurentMusikType = 0;
 				str_MusikState.fCurentMusPlayTime = str_MusikState.fMusPlayTime[0];
-				SetMusicFadeTime(3.950000f);
+				SetMusicFadeTime(3.95f);
 			}
 			else
 			{
-				str_MusikState.iUseNextMusik = 0x0;
+				str_MusikState.iUseNextMusik = 0;
 			}
-			return 0x1;
+			return 1;
 		}
 	}
 
@@ -224,7 +224,7 @@ public class Music : MonoBehaviour
 		enumMusikType en_TempType = this.str_MusikState.en_NextMusikType;
 		this.str_MusikState.en_NextMusikType = this.str_MusikState.en_CurentMusikType;
 		this.str_MusikState.en_CurentMusikType = en_TempType;
-		ChangeMusikVolume(0.000000f);
+		ChangeMusikVolume(0f);
 		MusicSource.Play();
 	}
 }
