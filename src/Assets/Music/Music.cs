@@ -164,7 +164,7 @@ public class Music : MonoBehaviour
 			if(MusicSource.isPlaying == false)
 			{
 				this.str_MusikState.en_CurentMusikType = en_MusikFerstType;
-				MusicSource.clip = MusicClip[(int)(this.str_MusikState.en_CurentMusikType)];
+				MusicSource.clip = MusicClip[(int)this.str_MusikState.en_CurentMusikType];
 				ChangeMusikVolume(0f);
 				MusicSource.Play();
 				SetMusicFadeTime(0.95f);
@@ -220,7 +220,7 @@ public class Music : MonoBehaviour
 	private void RelodMusic()
 	{
 		MusicSource.Stop();
-		MusicSource.clip = MusicClip[(int)(this.str_MusikState.en_NextMusikType)];
+		MusicSource.clip = MusicClip[(int)this.str_MusikState.en_NextMusikType];
 		enumMusikType en_TempType = this.str_MusikState.en_NextMusikType;
 		this.str_MusikState.en_NextMusikType = this.str_MusikState.en_CurentMusikType;
 		this.str_MusikState.en_CurentMusikType = en_TempType;

@@ -22,6 +22,6 @@ public class SoundManager : MonoBehaviour
 
 	public void PlaySound (enumSoundType en_CurentSound)
 	{
-		AudioSource.PlayClipAtPoint(SoundClip[(int)(en_CurentSound)], Vector3.zero, fVolume);
+		AudioSource.PlayClipAtPoint(SoundClip[(int)en_CurentSound], Vector3.zero, fVolume);
 	}
 }
