@@ -126,6 +126,9 @@ public class JobTests
         Assert.Equal(1, Game.Param.iCoins);
         Assert.Equal("1", Game.Label("LabelCoins"));
         Assert.NotNull(GameObject.Find("Effect_HitRabbit(Clone)"));
+        Assert.Equal(enumRabbitState.STATE_HIT, rabbit.en_RabbitState);
+        GameScene.Wait(0.65f);
+        Assert.Equal(enumRabbitState.STATE_WAITING, rabbit.en_RabbitState);
     }
 
     [Fact]
@@ -292,6 +295,15 @@ public class JobTests
 
         GameScene.Click("ButtonBuyLife");
         Assert.Equal(70, ProFile.str_PlayerData.iCoins);
+
+        ProFile.str_PlayerData.iCoins = 10;
+        Game.Param.iLifePoint = 3;
+        GameScene.Click("ButtonBuyLife");
+        Assert.Equal(4, Game.Param.iLifePoint);
+        ProFile.str_PlayerData.iCoins = 20;
+        GameScene.Click("ButtonBoost");
+        Assert.Equal(2, ProFile.str_PlayerData.iDifficult);
+        Assert.Equal(0, ProFile.str_PlayerData.iCoins);
     }
 
     [Fact]
@@ -361,6 +373,12 @@ public class JobTests
         GameScene.Wait(1f);
         Assert.Equal(0.3f, Music.instance.MusicSource.volume, 3);
         Assert.True(Music.instance.MusicSource.isPlaying);
+
+        Music.instance.PlayMusic(enumMusikType.MUSIK_THEME_2, enumMusikType.MUSIK_THEME_1);
+        GameScene.Wait(4.5f);
+        Assert.Equal("MUSIK_THEME_2", Music.instance.MusicSource.clip.name);
+        GameScene.Wait(190f);
+        Assert.Equal("MUSIK_THEME_1", Music.instance.MusicSource.clip.name);
 
         SoundManager.instance.PlaySound(enumSoundType.SOUND_COUNTER);
         Assert.Equal("SOUND_COUNTER", AudioSource.playedAtPoint.Last().Key.name);

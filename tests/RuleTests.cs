@@ -150,6 +150,41 @@ public class RabbitRules
         Assert.Equal(coins, Game.Param.iCoins);
         Assert.True(rabbit.m_Rabbit.animation.IsPlaying("Dead_01") || rabbit.m_Rabbit.animation.IsPlaying("Dead_02"));
     }
+
+    [Fact]
+    public void AJoyfulRabbitPlaysEachOfItsThreeJoyAnimations()
+    {
+        Game.Load();
+        AnimationManager_Rabbit rabbit = Game.Rabbits[0].m_Rabbit;
+        HashSet<AnimationClip> played = new HashSet<AnimationClip>();
+        for (int i = 0; i < 30; i++)
+        {
+            rabbit.animationState = null;
+            Game.Rabbits[0].Joy();
+            played.Add(rabbit.animationState);
+        }
+        Assert.True(played.SetEquals(new[] { rabbit.EmotionJoy_01, rabbit.EmotionJoy_02, rabbit.EmotionJoy_03 }));
+    }
+}
+
+public class BulletRules
+{
+    [Fact]
+    public void AFruitBurstsAlongTheForceGivenAndAtRestWithNoSplashVelocity()
+    {
+        Game.Load();
+        foreach (Rabbit_Cell rabbit in Game.Rabbits)
+            rabbit.Shoot();
+        GameScene.Wait(0.7f);
+        Bullet[] fruits = GameObject.FindGameObjectsWithTag("Bullet").Select(b => b.GetComponent<Bullet>()).ToArray();
+
+        fruits[0].HitBullet(new Vector3(0f, 0f, -10f));
+        fruits[1].rigidbody.velocity = Vector3.zero;
+        fruits[1].HitBullet();
+
+        Assert.Equal(new Vector3(0f, 0f, -1f), fruits[0].gameObject.GetComponentsInChildren<ParticleEmitter>()[0].worldVelocity);
+        Assert.Equal(Vector3.zero, fruits[1].gameObject.GetComponentsInChildren<ParticleEmitter>()[0].worldVelocity);
+    }
 }
 
 public class HidingObstacleRules
@@ -270,10 +305,12 @@ public class MenuResultsRules
         Game.Param.iNeutralizePumpkin = 7;
         GameScene.Find("PanelPumpkinResults").SetActive(true);
         GameScene.Get<NGUI_MenuResults>("PanelPumpkinResults").ResetPanelMenuResults();
+        Assert.Equal("0", Game.Label("PanelPumpkinResultsTopScore"));
 
         GameScene.Wait(3f);
 
         Assert.Equal("7", Game.Label("PanelPumpkinResultsScore"));
+        Assert.Equal("7", Game.Label("PanelPumpkinResultsTopScore"));
         Assert.Equal(7, ProFile.str_PlayerData.iTopPumpkin);
         Assert.Equal(0, ProFile.str_PlayerData.iScoress);
         Assert.Equal("7", Game.Pref("Ad_Reserv_05"));
@@ -287,7 +324,7 @@ public class MarketAndLevelRules
     {
         Game.Load();
         GameScene.Click("ButtonMarket");
-        ProFile.str_PlayerData.iCoins = 10;
+        ProFile.str_PlayerData.iCoins = 9;
         Game.Param.iLifePoint = 3;
         GameScene.Click("ButtonBuyLife");
         Assert.Equal(3, Game.Param.iLifePoint);

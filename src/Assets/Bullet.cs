@@ -37,7 +37,8 @@ public class Bullet : MonoBehaviour
         if (hasExploded)
             return;
 
-        forceVector = rigidbody.velocity ;
+        if (forceVector == null && rigidbody.velocity.magnitude > 0f)
+            forceVector = rigidbody.velocity ;
 
         renderer.enabled = false;
         collider.enabled = false;

@@ -380,7 +380,6 @@ public static class ProFile
 		bw.Write(str_ProFileData.strPlayerData[i].iDifficult);
 		bw.Write(str_ProFileData.strPlayerData[i].iEnableLevel);
 		bw.Write(str_ProFileData.strPlayerData[i].iCurentLevel);
-		str_ProFileData.strPlayerData[i].iScoress = 0;
 		bw.Write(str_ProFileData.strPlayerData[i].iScoress);
 		bw.Write(str_ProFileData.strPlayerData[i].iCompliteLevel);
 		bw.Write(str_ProFileData.strPlayerData[i].iCoins);

@@ -181,7 +181,15 @@ public class Music : MonoBehaviour
 			if(en_MusikNextType != enumMusikType.MUSIK_NULL)
 			{
 				str_MusikState.iUseNextMusik = 1;
-				str_MusikState.en_NextMusikType = en_MusikNextType;
+				// RelodMusic swaps the two, so the follow-up waits as the next track
+				if(str_MusikState.en_MusikState == enumMusikState.MUSIK_UPDATE_STATE_FADE_TO_CHANGE)
+				{
+					str_MusikState.en_CurentMusikType = en_MusikNextType;
+				}
+				else
+				{
+					str_MusikState.en_NextMusikType = en_MusikNextType;
+				}
 				str_MusikState.fMusPlayTime[0] = 180f;
 				str_MusikState.fMusPlayTime[1] = 60f;
 				str_MusikState.iCurentMusikType = 0;

@@ -60,7 +60,7 @@ public class NGUI_MarketBotton : MonoBehaviour {
 			{
 			case enumBuyChange.BUY_ONE_LIFE_POINT:
 				
-				if(ProFile.str_PlayerData.iCoins  >iItemsCost && GameParameter.instace.iLifePoint<4 && GameParameter.instace.iLifePoint>0)
+				if(ProFile.str_PlayerData.iCoins  >=iItemsCost && GameParameter.instace.iLifePoint<4 && GameParameter.instace.iLifePoint>0)
 					{
 						ProFile.str_PlayerData.iCoins  -= iItemsCost;
 				
@@ -73,7 +73,7 @@ public class NGUI_MarketBotton : MonoBehaviour {
 			
 			case enumBuyChange.BOOST_SCORES_BONUS:
 				
-				if(ProFile.str_PlayerData.iCoins  >iItemsCost && ProFile.str_PlayerData.iDifficult<5)
+				if(ProFile.str_PlayerData.iCoins  >=iItemsCost && ProFile.str_PlayerData.iDifficult<5)
 					{
 						ProFile.str_PlayerData.iCoins  -= iItemsCost;
 					

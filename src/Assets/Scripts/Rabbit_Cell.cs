@@ -150,11 +150,11 @@ public class Rabbit_Cell : MonoBehaviour {
 			{
 				m_Rabbit.animationState = m_Rabbit.EmotionJoy_01;
 			}
-		if(RabbitEmotionJoy == 2)
+		if(RabbitEmotionJoy == 1)
 			{
 				m_Rabbit.animationState = m_Rabbit.EmotionJoy_02;
 			}
-		if(RabbitEmotionJoy == 3)
+		if(RabbitEmotionJoy == 2)
 			{
 				m_Rabbit.animationState = m_Rabbit.EmotionJoy_03;
 			}
@@ -180,6 +180,8 @@ public class Rabbit_Cell : MonoBehaviour {
 		
 		if(fRabbitLife > 0)
 		 	{
+				en_RabbitState = enumRabbitState.STATE_HIT;
+				
 				fTameDaley = 0.6f;
 		
 				RabbitRandomReact = Random.Range(0,2);

@@ -170,8 +170,8 @@ public class NGUI_MenuResults : MonoBehaviour {
 		iAllCoins = ProFile.str_PlayerData.iCoins;
 
 		if (GameParameter.instace.en_GameMode == enumGameMode.GAME_MODE_PUMPKIN) {
-			CheckPumpkinResults();
 			TopScoreLabel.text = ProFile.str_PlayerData.iTopPumpkin.ToString();
+			CheckPumpkinResults();
 		} else {
 			TopScoreLabel.text = ProFile.str_PlayerData.iScoress.ToString();
 			CheckSaveResults();
